@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+public delegate void EventDel(object eventObjects); //Callback de un evento, con su parámetro opcional
+
 public static class EvHandler
 {
     /// <summary>
