@@ -44,7 +44,7 @@ namespace UnityEngine
             StartAll();
         }
 
-        public static void Frame(float step = 0.02f)
+        public static void Frame(float step = 1f / 64)
         {
             frame++;
             Time.deltaTime = step * Time.timeScale;
@@ -60,18 +60,18 @@ namespace UnityEngine
             }
             Resume(r => !r.endOfFrame && r.frame <= frame && r.until <= clock);
             Resume(r => r.endOfFrame);
+            keysDown.Clear();
+            if (pendingScene != null) LoadScene(pendingScene);
             foreach (var d in destroys.Where(d => d.due <= clock).ToList())
             {
                 destroys.Remove(d);
                 if (d.obj) Destroy(d.obj);
             }
-            keysDown.Clear();
-            if (pendingScene != null) LoadScene(pendingScene);
         }
 
-        public static void Run(float seconds, float step = 0.02f)
+        public static void Run(float seconds, float step = 1f / 64)
         {
-            for (int i = 0; i < Math.Ceiling(seconds / step - 0.001); i++) Frame(step);
+            for (int i = 0; i < Math.Ceiling(seconds / step); i++) Frame(step);
         }
 
         public static void PressKey(KeyCode key) => keysPressed.Add(key);
@@ -114,6 +114,7 @@ namespace UnityEngine
             Time.timeScale = 1;
             Screen.width = 1920;
             Screen.height = 1080;
+            PlayerPrefs.file = null;
             Vuforia.CameraDevice.Instance.modes.Clear();
         }
 

@@ -302,17 +302,18 @@ namespace UnityEngine
     // Guardadas en un archivo, como en el teléfono
     public static class PlayerPrefs
     {
-        static string _file;
+        internal static string file;
         static Dictionary<string, string> _prefs;
 
-        internal static Dictionary<string, string> All
+        // Lado del host: las preferencias guardadas, para mostrarlas
+        public static Dictionary<string, string> All
         {
             get
             {
-                string file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
-                if (file != _file)
+                string path = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+                if (path != file)
                 {
-                    _file = file;
+                    file = path;
                     _prefs = File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file)) : new Dictionary<string, string>();
                 }
                 return _prefs;
@@ -327,7 +328,7 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             All[key] = value;
-            File.WriteAllText(_file, JsonSerializer.Serialize(All));
+            File.WriteAllText(file, JsonSerializer.Serialize(All));
         }
     }
 }

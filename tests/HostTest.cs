@@ -17,4 +17,30 @@ public abstract class HostTest : IDisposable
     }
 
     public void Dispose() => Directory.Delete(dir, true);
+
+    // Arranca el juego como el ejemplo: las escenas y el menú
+    protected static void StartGame()
+    {
+        Scenes.Register();
+        Host.LoadScene("Menu");
+        Host.Frame();
+    }
+
+    // Un botón de la UI, seguido de su frame
+    protected static void Click(string name, string method)
+    {
+        Assert.True(Host.Click(name, method), name + " " + method);
+        Host.Frame();
+    }
+
+    protected static bool Shown(string name) => Host.Find(name) != null;
+
+    protected static string Output(Action action)
+    {
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        try { action(); } finally { Console.SetOut(console); }
+        return output.ToString();
+    }
 }

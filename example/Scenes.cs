@@ -1,0 +1,111 @@
+// The host's part: the scenes that the scripts load by name, built with their objects and field
+// values as a scene file would hold them. Art is blank placeholders and the clips are silent.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    public static void Register()
+    {
+        Host.scenes["Menu"] = Menu;
+        Host.scenes["Intro"] = () => Intro(3);
+        Host.scenes["IntroNoAR"] = () => Intro(2);
+    }
+
+    static void Menu()
+    {
+        MainCamera();
+        var audio = Add<AudioManager>("AudioManager");
+        audio.clips = new[] { "BGM_Menu", "BGM_Game", "golpe", "aplastado", "PIC_appear", "ABO_appear", "CAT_appear", "GRIB_appear" }
+            .Select(n => new AudioClip { name = n, length = n.StartsWith("BGM") ? 90 : 0.5f }).ToArray();
+        audio.loopSource1 = Add<AudioSource>("Channel1", audio.gameObject);
+        audio.loopSource2 = Add<AudioSource>("Channel2", audio.gameObject);
+        audio.loopSource1.clip = audio.clips[0];
+        audio.loopSource1.loop = true;
+        audio.loopSource1.Play();
+
+        var texts = Add<LocalizationManager>("LocalizationManager");
+        texts.textosEspañol = new MyDictionary { ["Play"] = "Jugar", ["Options"] = "Opciones", ["PDFUrl"] = "http://www.dorvilin.example/instructivo_es.pdf" };
+        texts.textosEnglish = new MyDictionary { ["Play"] = "Play", ["Options"] = "Options", ["PDFUrl"] = "http://www.dorvilin.example/instructions_en.pdf" };
+
+        var menu = Add<MenuScreen>("MenuScreen");
+        menu.gameModeScreen = Overlay("GameModeScreen", menu.gameObject);
+        menu.helpIntroScreen = Overlay("HelpIntroScreen", menu.gameObject);
+        menu.helpIntroNoARScreen = Overlay("HelpIntroNoARScreen", menu.gameObject);
+        menu.introBack = Overlay("IntroBack", menu.gameObject, true);
+        menu.infoScreen = Overlay("InfoScreen", menu.gameObject);
+        menu.optionsScreen = Overlay("OptionsScreen", menu.gameObject);
+        menu.exitScreen = Overlay("ExitScreen", menu.gameObject);
+        var options = menu.optionsScreen.AddComponent<OptionsScreen>();
+        options.audioIcon = Add<Image>("AudioIcon", menu.optionsScreen);
+        (options.allSoundsSpr, options.noMusicSpr, options.noneSpr) = (Blank("AllSounds"), Blank("NoMusic"), Blank("None"));
+        Localized("OptionsLabel", menu.optionsScreen, "Options");
+
+        var layouts = Add<RandomMenu>("RandomMenu");
+        layouts.menu1 = Obj("Menu1", layouts.gameObject, false);
+        layouts.menu2 = Obj("Menu2", layouts.gameObject, false);
+        Localized("PlayLabel", layouts.menu1, "Play");
+        Localized("PlayLabel", layouts.menu2, "Play");
+    }
+
+    // Pantallas del tutorial encadenadas; la última vuelve con BackToMenu
+    static void Intro(int screens)
+    {
+        GameObject next = null;
+        for (int i = screens; i >= 1; i--)
+        {
+            var screen = Obj("Intro" + i, null, i == 1);
+            if (next == null)
+            {
+                screen.AddComponent<BackToMenu>();
+            }
+            else
+            {
+                var step = screen.AddComponent<IntroNext>();
+                step.nextScreen = next;
+                step.timeToDisappear = 0.5f;
+            }
+            next = screen;
+        }
+    }
+
+    static GameObject MainCamera()
+    {
+        var camera = Add<Camera>("MainCamera").gameObject;
+        var fix = camera.AddComponent<AspectRatioFix>();
+        (fix.size16_9, fix.size16_10, fix.size5_4, fix.size4_3, fix.size3_2) = (5f, 5.56f, 7.11f, 6.67f, 5.93f);
+        return camera;
+    }
+
+    static GameObject Obj(string name, GameObject parent = null, bool active = true)
+    {
+        var go = new GameObject(name);
+        go.transform.parent = parent?.transform;
+        go.SetActive(active);
+        return go;
+    }
+
+    static T Add<T>(string name, GameObject parent = null, bool active = true) where T : Component, new() => Obj(name, parent, active).AddComponent<T>();
+
+    static GameObject Overlay(string name, GameObject parent, bool active = false)
+    {
+        var go = Obj(name, parent, active);
+        go.AddComponent<Animator>();
+        return go;
+    }
+
+    static Text Localized(string name, GameObject parent, string key)
+    {
+        var text = Add<Text>(name, parent);
+        text.gameObject.AddComponent<LocalizedText>().localizeKey = key;
+        return text;
+    }
+
+    static Sprite Blank(string name, int width = 64, int height = 64)
+    {
+        var sprite = Sprite.Create(new Texture2D(width, height, TextureFormat.RGB24, false), new Rect(0, 0, width, height), Vector2.one * 0.5f);
+        sprite.name = name;
+        return sprite;
+    }
+}
