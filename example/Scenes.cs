@@ -1,5 +1,6 @@
 // The host's part: the scenes that the scripts load by name, built with their objects and field
 // values as a scene file would hold them. Art is blank placeholders and the clips are silent.
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,6 +12,8 @@ public static class Scenes
         Host.scenes["Menu"] = Menu;
         Host.scenes["Intro"] = () => Intro(3);
         Host.scenes["IntroNoAR"] = () => Intro(2);
+        Host.scenes["Game"] = () => Game(true);
+        Host.scenes["NoARGame"] = () => Game(false);
     }
 
     static void Menu()
@@ -68,6 +71,84 @@ public static class Scenes
             }
             next = screen;
         }
+    }
+
+    static void Game(bool ar)
+    {
+        var camera = MainCamera();
+        if (!ar)
+        {
+            var fix = camera.AddComponent<NoARCameraFix>();
+            (fix.pos43, fix.otherPos) = (new Vector3(0, 1.5f, -10), new Vector3(0, 0, -10));
+        }
+
+        var game = Add<GameManager>("GameManager");
+        game.noARGame = !ar;
+        game.uiContainer = Obj("UI", game.gameObject);
+        var texts = new[] { "Score", "PicQty", "AboQty", "CatQty", "GribQty" }.Select(n => Add<Text>(n, game.uiContainer)).ToArray();
+        (game.scoreText, game.picQtyText, game.aboQtyText, game.catQtyText, game.gribQtyText) = (texts[0], texts[1], texts[2], texts[3], texts[4]);
+        game.timer = Add<MaskedTimer>("Timer", game.uiContainer);
+        game.timer.myRend = game.timer.gameObject.AddComponent<Image>();
+        game.introBack = Overlay("IntroBack", game.gameObject, true);
+        game.detectPanel = Obj("DetectPanel", game.gameObject, false);
+        game.gameHoles = Enumerable.Range(1, 3).Select(i => Hole("Hole" + i, null)).ToArray();
+        if (!ar)
+        {
+            var counter = Add<NoARCounter>("NoARCounter", game.gameObject, false);
+            counter.myImg = counter.gameObject.AddComponent<Image>();
+            counter.numberSprites = new[] { Blank("3", 120, 200), Blank("2", 110, 200), Blank("1", 80, 200) };
+            Animate(counter.gameObject, 3, (0, "GoThree"), (1, "GoTwo"), (2, "GoOne"));
+            game.noARNumberImg = counter.gameObject;
+        }
+
+        var pause = Add<PauseScreen>("PauseScreen", game.gameObject, false);
+        pause.audioIcon = Add<Image>("AudioIcon", pause.gameObject);
+        (pause.allSoundsSpr, pause.noMusicSpr, pause.noneSpr) = (Blank("AllSounds"), Blank("NoMusic"), Blank("None"));
+        game.pauseScreen = pause.gameObject;
+
+        var shot = Add<ScreenshotScreen>("ScreenshotScreen", game.gameObject, false);
+        shot.shareManager = shot.gameObject.AddComponent<Share>();
+        shot.back = Add<Image>("Back", shot.gameObject);
+        shot.screenshotPreview = Add<Image>("Preview", shot.gameObject);
+        (shot.previewWidth4_3, shot.previewWidthOther, shot.backWidth4_3, shot.backWidthOther) = (720, 960, 760, 1000);
+        game.screenshotScreen = shot.gameObject;
+
+        var score = Add<ScoreScreen>("ScoreScreen", game.gameObject, false);
+        score.shareManager = score.gameObject.AddComponent<Share>();
+        score.scoreText = Add<Text>("FinalScore", score.gameObject);
+        score.buttonContainer = Obj("Buttons", score.gameObject);
+        score.newRecord = Obj("NewRecord", score.gameObject, false);
+        Animate(score.gameObject, 1, (0.5f, "AnimateScore"));
+        game.scoreScreen = score.gameObject;
+    }
+
+    // Un hoyo con sus cuatro personajes; la duración de su animación es el tiempo que quedan afuera
+    static Hole Hole(string name, GameObject parent)
+    {
+        var hole = Add<Hole>(name, parent);
+        hole.characters = Enum.GetValues<GameManager.ENEMY_TYPES>().Select(type =>
+        {
+            var character = Add<CharacterObject>(type.ToString(), hole.gameObject, false);
+            (character.myType, character.appearSound, character.hole) = (type, type + "_appear", hole);
+            character.part = character.gameObject.AddComponent<ParticleSystem>();
+            Animate(character.gameObject, type == GameManager.ENEMY_TYPES.CAT ? 2.5f : 1.5f);
+            if (type == GameManager.ENEMY_TYPES.CAT)
+            {
+                character.gameObject.AddComponent<Animator>();
+                character.gameObject.AddComponent<CatObject>();
+            }
+            return character.gameObject;
+        }).ToArray();
+        return hole;
+    }
+
+    static void Animate(GameObject go, float length, params (float time, string function)[] events)
+    {
+        go.AddComponent<Animation>().clip = new AnimationClip
+        {
+            length = length,
+            events = events.Select(e => new AnimationEvent { time = e.time, functionName = e.function }).ToArray()
+        };
     }
 
     static GameObject MainCamera()

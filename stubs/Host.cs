@@ -88,8 +88,9 @@ namespace UnityEngine
 
         public static bool Tap(string name)
         {
-            Find(name)?.SendMessage("OnMouseUpAsButton");
-            return Find(name) != null;
+            var target = Find(name);
+            target?.SendMessage("OnMouseUpAsButton");
+            return target != null;
         }
 
         // Como el onClick de un botón: el método público en los componentes del objeto

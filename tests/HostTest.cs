@@ -26,6 +26,17 @@ public abstract class HostTest : IDisposable
         Host.Frame();
     }
 
+    // Una partida sin AR, salteando los tutoriales, hasta el final de la cuenta regresiva
+    protected static GameManager PlayNoARGame()
+    {
+        PlayerPrefs.SetInt("FirstTutorialAR", 1);
+        PlayerPrefs.SetInt("FirstTutorialNoAR", 1);
+        StartGame();
+        Click("MenuScreen", "GoToNormalGame");
+        Host.Run(4);
+        return GameManager.SharedInstance;
+    }
+
     // Un botón de la UI, seguido de su frame
     protected static void Click(string name, string method)
     {
