@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Vuforia;
 
 public static class Scenes
 {
@@ -76,7 +77,12 @@ public static class Scenes
     static void Game(bool ar)
     {
         var camera = MainCamera();
-        if (!ar)
+        if (ar)
+        {
+            camera.AddComponent<AutoFocus>();
+            camera.AddComponent<VuforiaBehaviour>();
+        }
+        else
         {
             var fix = camera.AddComponent<NoARCameraFix>();
             (fix.pos43, fix.otherPos) = (new Vector3(0, 1.5f, -10), new Vector3(0, 0, -10));
@@ -91,7 +97,7 @@ public static class Scenes
         game.timer.myRend = game.timer.gameObject.AddComponent<Image>();
         game.introBack = Overlay("IntroBack", game.gameObject, true);
         game.detectPanel = Obj("DetectPanel", game.gameObject, false);
-        game.gameHoles = Enumerable.Range(1, 3).Select(i => Hole("Hole" + i, null)).ToArray();
+        game.gameHoles = Enumerable.Range(1, 3).Select(i => ar ? Marker(i) : Hole("Hole" + i, null)).ToArray();
         if (!ar)
         {
             var counter = Add<NoARCounter>("NoARCounter", game.gameObject, false);
@@ -120,6 +126,16 @@ public static class Scenes
         score.newRecord = Obj("NewRecord", score.gameObject, false);
         Animate(score.gameObject, 1, (0.5f, "AnimateScore"));
         game.scoreScreen = score.gameObject;
+    }
+
+    // Un marker con su hoyo y su botón virtual
+    static Hole Marker(int i)
+    {
+        var marker = Obj("Marker" + i);
+        marker.AddComponent<TrackableBehaviour>();
+        var hole = marker.AddComponent<MarkerTracker>().hole = Hole("Hole" + i, marker);
+        Add<VirtualButtonAbstractBehaviour>("Button" + i, marker).gameObject.AddComponent<MarkerButton>().hole = hole;
+        return hole;
     }
 
     // Un hoyo con sus cuatro personajes; la duración de su animación es el tiempo que quedan afuera

@@ -8,7 +8,7 @@ public class MarkerButton : MonoBehaviour, IVirtualButtonEventHandler
     // Use this for initialization
     void Start()
     {
-
+        GetComponent<VirtualButtonAbstractBehaviour>().RegisterEventHandler(this);
     }
 
     public void OnButtonPressed(VirtualButtonAbstractBehaviour vb)

@@ -13,8 +13,7 @@ public class GameTests : HostTest
     [Fact]
     public void NoARGameCountsDownScoresTapsByTypeAndEndsOnTheScoreScreen()
     {
-        PlayerPrefs.SetInt("FirstTutorialAR", 1);
-        PlayerPrefs.SetInt("FirstTutorialNoAR", 1);
+        SkipTutorials();
         StartGame();
         Click("MenuScreen", "GoToNormalGame");
         Host.Run(1);

@@ -29,12 +29,17 @@ public abstract class HostTest : IDisposable
     // Una partida sin AR, salteando los tutoriales, hasta el final de la cuenta regresiva
     protected static GameManager PlayNoARGame()
     {
-        PlayerPrefs.SetInt("FirstTutorialAR", 1);
-        PlayerPrefs.SetInt("FirstTutorialNoAR", 1);
+        SkipTutorials();
         StartGame();
         Click("MenuScreen", "GoToNormalGame");
         Host.Run(4);
         return GameManager.SharedInstance;
+    }
+
+    protected static void SkipTutorials()
+    {
+        PlayerPrefs.SetInt("FirstTutorialAR", 1);
+        PlayerPrefs.SetInt("FirstTutorialNoAR", 1);
     }
 
     // Un botón de la UI, seguido de su frame
