@@ -192,11 +192,9 @@ public static class Scenes
         return go;
     }
 
-    static Text Localized(string name, GameObject parent, string key)
+    static void Localized(string name, GameObject parent, string key)
     {
-        var text = Add<Text>(name, parent);
-        text.gameObject.AddComponent<LocalizedText>().localizeKey = key;
-        return text;
+        Add<Text>(name, parent).gameObject.AddComponent<LocalizedText>().localizeKey = key;
     }
 
     static Sprite Blank(string name, int width = 64, int height = 64)

@@ -73,7 +73,6 @@ namespace UnityEngine
         internal bool awoken, on, started;
         public Transform transform => gameObject.transform;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
     }
 
     public class MonoBehaviour : Component
