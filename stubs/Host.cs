@@ -65,7 +65,7 @@ namespace UnityEngine
             foreach (var d in destroys.Where(d => d.due <= clock).ToList())
             {
                 destroys.Remove(d);
-                if (d.obj) Destroy(d.obj);
+                if (d.obj) Destroy((GameObject)d.obj);
             }
         }
 
@@ -82,7 +82,7 @@ namespace UnityEngine
 
         // Por nombre o por el final de su ruta, solo entre los objetos activos
         public static GameObject Find(string name) =>
-            objects.FirstOrDefault(o => o.activeInHierarchy && (PathOf(o) == name || PathOf(o).EndsWith("/" + name)));
+            objects.FirstOrDefault(o => o.activeInHierarchy && ("/" + PathOf(o)).EndsWith("/" + name));
 
         public static IEnumerable<GameObject> Active => objects.Where(o => o.activeInHierarchy).ToList();
 
@@ -96,8 +96,8 @@ namespace UnityEngine
         // Como el onClick de un botón: el método público en los componentes del objeto
         public static bool Click(string name, string method)
         {
-            var targets = Find(name)?.components.Where(c => c.GetType().GetMethod(method, Type.EmptyTypes) != null).ToList();
-            targets?.ForEach(c => c.GetType().GetMethod(method, Type.EmptyTypes).Invoke(c, BindingFlags.DoNotWrapExceptions, null, null, null));
+            var targets = Find(name)?.components.Select(c => (c, m: c.GetType().GetMethod(method, Type.EmptyTypes))).Where(t => t.m != null).ToList();
+            targets?.ForEach(t => t.m.Invoke(t.c, BindingFlags.DoNotWrapExceptions, null, null, null));
             return targets?.Count > 0;
         }
 
@@ -115,7 +115,7 @@ namespace UnityEngine
             Time.timeScale = 1;
             Screen.width = 1920;
             Screen.height = 1080;
-            PlayerPrefs.file = null;
+            PlayerPrefs.folder = null;
             Vuforia.CameraDevice.Instance.modes.Clear();
         }
 
@@ -180,15 +180,8 @@ namespace UnityEngine
 
         static GameObject Root(GameObject o) => o.transform.parent == null ? o : Root(o.transform.parent.gameObject);
 
-        static void Destroy(Object obj)
+        static void Destroy(GameObject go)
         {
-            if (obj is Component c)
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-                return;
-            }
-            var go = (GameObject)obj;
             go.transform.children.ToList().ForEach(t => Destroy(t.gameObject));
             go.transform.parent = null;
             go.destroyed = true;

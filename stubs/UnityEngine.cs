@@ -281,12 +281,12 @@ namespace UnityEngine
     // La parte del sistema operativo
     public static class Application
     {
-        static string _path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ARWhackAMole");
+        internal static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ARWhackAMole");
 
         public static string persistentDataPath
         {
-            get { Directory.CreateDirectory(_path); return _path; }
-            set { _path = value; }
+            get { Directory.CreateDirectory(path); return path; }
+            set { path = value; }
         }
 
         public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
@@ -301,19 +301,20 @@ namespace UnityEngine
     // Guardadas en un archivo, como en el teléfono
     public static class PlayerPrefs
     {
-        internal static string file;
+        internal static string folder;
         static Dictionary<string, string> _prefs;
 
-        // Lado del host: las preferencias guardadas, para mostrarlas
+        static string FilePath => Path.Combine(folder, "PlayerPrefs.json");
+
+        // Lado del host: las preferencias guardadas, para mostrarlas; se leen de nuevo si cambia la carpeta
         public static Dictionary<string, string> All
         {
             get
             {
-                string path = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
-                if (path != file)
+                if (Application.path != folder)
                 {
-                    file = path;
-                    _prefs = File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file)) : new Dictionary<string, string>();
+                    folder = Application.path;
+                    _prefs = File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
                 }
                 return _prefs;
             }
@@ -327,7 +328,8 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             All[key] = value;
-            File.WriteAllText(file, JsonSerializer.Serialize(All));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(All));
         }
     }
 }
