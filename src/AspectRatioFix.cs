@@ -10,7 +10,7 @@ public class AspectRatioFix : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        var wScale = (float)Screen.width / (float)Screen.height;
+        var wScale = (float)Screen.width / Screen.height;
         Debug.Log(Screen.width + " / " + Screen.height + " / " + wScale);
         if (Mathf.Abs(wScale - 16f / 9f) < 0.01f)
         { //16:9

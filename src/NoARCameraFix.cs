@@ -7,7 +7,7 @@ public class NoARCameraFix : MonoBehaviour
 
     void Awake()
     {
-        float ratio = (float)Screen.width / (float)Screen.height;
+        float ratio = (float)Screen.width / Screen.height;
 
         // Only a ratio within 0.01 of 4:3 uses pos43 (1024x768 gives 1.3333). Every other aspect
         // uses otherPos.

@@ -21,7 +21,7 @@ public class ScreenshotScreen : MonoBehaviour {
         // the widths. Heights are kept.
         screenshotPreview.sprite = GameManager.SharedInstance.tempScreenshot;
 
-        float aspectRatio = (float)Screen.width / (float)Screen.height;
+        float aspectRatio = (float)Screen.width / Screen.height;
 
         // A tolerance of 0.01 is used because the ratio is a float quotient. For example, 1024x768
         // gives 1.3333 and matches, while 1920x1080 gives 1.7778 and does not.
