@@ -41,9 +41,7 @@ public class OptionsScreen : MonoBehaviour
 	
 	public void ToggleAudio()
 	{
-		string state = string.Empty;
-
-		state = PlayerPrefs.GetString ("AudioState");
+		string state = PlayerPrefs.GetString ("AudioState");
 
 		// Cycles ALL SOUNDS to NO MUSIC (mute channel 1), then NONE (mute channel 2), then back
 		// with both unmuted. If AudioState was never set, nothing changes.

@@ -42,9 +42,7 @@ public class PauseScreen : MonoBehaviour
 	
 	public void ToggleAudio()
 	{
-		string state = string.Empty;
-		
-		state = PlayerPrefs.GetString ("AudioState");
+		string state = PlayerPrefs.GetString ("AudioState");
 		
 		// Same cycle as the options screen: each press mutes channel 1, then channel 2, then
 		// unmutes both and saves the new state.
