@@ -118,12 +118,12 @@ public class AudioManager : MonoBehaviour
     /******************************************************************************************************************************/
 
     /*********************************************************BUENO********************************************************************/
-    public void PlayDelayedClip(string clipName, float d)
+    public void PlayDelayedClip(string clipName, float delay)
     {
       
         // This replaces whatever clip channel 2 holds. Volume is 1 unless channel 2 is muted.
         SetClipAndVolume(loopSource2, clipName, mutedChannel2? 0 : 1);
-        loopSource2.PlayDelayed(d);
+        loopSource2.PlayDelayed(delay);
     }
     /******************************************************************************************************************************/
 

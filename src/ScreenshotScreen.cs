@@ -50,10 +50,10 @@ public class ScreenshotScreen : MonoBehaviour {
             System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/DownloadedScreenshots/");
         }
 
-        System.DateTime d = System.DateTime.Now;
+        System.DateTime now = System.DateTime.Now;
         // The name is zero-padded, so 5 Mar, 9:07:03 gives "BotBot_20xx0305090703". Two saves
         // within the same second produce the same name, and the second overwrites the first.
-        string timestamp = "BotBot_" + d.Year + d.Month.ToString("00") + d.Day.ToString("00") + d.Hour.ToString("00") + d.Minute.ToString("00") + d.Second.ToString("00");
+        string timestamp = "BotBot_" + now.Year + now.Month.ToString("00") + now.Day.ToString("00") + now.Hour.ToString("00") + now.Minute.ToString("00") + now.Second.ToString("00");
 
         System.IO.File.WriteAllBytes(Application.persistentDataPath + "/DownloadedScreenshots/" + timestamp + ".jpg", screenshotPreview.sprite.texture.EncodeToPNG());
 
