@@ -41,8 +41,8 @@ public class Hole : MonoBehaviour
             selected.SetActive(true);
             // The character needs an Animation in its children. The clip length sets how long the
             // character stays out.
-            float animLenght = selected.GetComponentInChildren<Animation>().clip.length;
-            Invoke("TurnOffCharacter", animLenght);
+            float animLength = selected.GetComponentInChildren<Animation>().clip.length;
+            Invoke("TurnOffCharacter", animLength);
         }
     }
 

@@ -172,10 +172,10 @@ public class MenuScreen : MonoBehaviour
 		// return scene.
 		_sceneName = "Game";
 
-        int firstTurorial = PlayerPrefs.GetInt("FirstTutorialAR");
+        int firstTutorial = PlayerPrefs.GetInt("FirstTutorialAR");
 
         // Only a flag of exactly 1 skips the tutorial. Any other value goes through Intro first.
-        if (firstTurorial == 1)
+        if (firstTutorial == 1)
         {
             AudioManager.SharedInstance.FadeOutChannel(1);
             Invoke("DelayAndGoGame", 1f);
@@ -192,9 +192,9 @@ public class MenuScreen : MonoBehaviour
 	{
 		_sceneName = "NoARGame";
 
-        int firstTurorial = PlayerPrefs.GetInt("FirstTutorialNoAR");
+        int firstTutorial = PlayerPrefs.GetInt("FirstTutorialNoAR");
 
-        if (firstTurorial == 1)
+        if (firstTutorial == 1)
         {
             AudioManager.SharedInstance.FadeOutChannel(1);
             Invoke("DelayAndGoGame", 1f);
