@@ -73,14 +73,14 @@ public class AudioManager : MonoBehaviour
             // single play.
             loopSource1.Stop();
             loopSource1.loop = false;
-            SetClipAndVolume(loopSource1, clipName, volume);
+            SetClipAndVolume(loopSource1, clipName, mutedChannel1 ? 0 : volume);
             loopSource1.Play();   //PlayOneShot le saca el modo loop   
         }
         else
         {
             loopSource2.Stop();
             loopSource2.loop = false;
-            SetClipAndVolume(loopSource2, clipName, volume);
+            SetClipAndVolume(loopSource2, clipName, mutedChannel2 ? 0 : volume);
             loopSource2.Play();   //PlayOneShot le saca el modo loop
         }
     }

@@ -25,6 +25,8 @@ public class AudioAndEventTests : HostTest
         am.PlayLoopedClip("golpe", 2);
         Assert.Equal("golpe", am.loopSource2.clip.name);
         Assert.Equal(0, am.loopSource2.volume);
+        am.PlayChanneledClip("golpe");
+        Assert.Equal(0, am.loopSource2.volume);
         am.PlayOneShotClip("golpe");
         Assert.Equal(0, Host.Find("TempAudio").GetComponent<AudioSource>().volume);
         Host.Run(0.6f);
