@@ -55,7 +55,7 @@ public class ScreenshotScreen : MonoBehaviour {
         // within the same second produce the same name, and the second overwrites the first.
         string timestamp = "BotBot_" + now.Year + now.Month.ToString("00") + now.Day.ToString("00") + now.Hour.ToString("00") + now.Minute.ToString("00") + now.Second.ToString("00");
 
-        System.IO.File.WriteAllBytes(Application.persistentDataPath + "/DownloadedScreenshots/" + timestamp + ".jpg", screenshotPreview.sprite.texture.EncodeToPNG());
+        System.IO.File.WriteAllBytes(Application.persistentDataPath + "/DownloadedScreenshots/" + timestamp + ".png", screenshotPreview.sprite.texture.EncodeToPNG());
 
         GameManager.SharedInstance.CloseScreenshotScreen();
     }

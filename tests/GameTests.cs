@@ -159,7 +159,7 @@ public class GameTests : HostTest
 
         Click("ScreenshotScreen", "DownloadScreenshot");
         string saved = Directory.GetFiles(Path.Combine(dir, "DownloadedScreenshots")).Single();
-        Assert.Matches(@"_\d{14}\.jpg$", saved);
+        Assert.Matches(@"_\d{14}\.png$", saved);
         Assert.Equal(Png, File.ReadAllBytes(saved).Take(4));
         Assert.True(game.timer.IsRunning() && Time.timeScale == 1 && !Shown("ScreenshotScreen"));
 
