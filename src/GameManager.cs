@@ -186,6 +186,12 @@ public class GameManager : MonoBehaviour
         screenTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         screenTexture.Apply();
 
+        // The previous capture is released, or each screenshot would keep its texture and sprite.
+        if (tempScreenshot != null)
+        {
+            Destroy(tempScreenshot.texture);
+            Destroy(tempScreenshot);
+        }
         tempScreenshot = Sprite.Create(screenTexture, new Rect(0, 0, screenTexture.width, screenTexture.height), Vector2.one * 0.5f);
 
         yield return 0;

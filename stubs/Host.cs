@@ -65,7 +65,8 @@ namespace UnityEngine
             foreach (var d in destroys.Where(d => d.due <= clock).ToList())
             {
                 destroys.Remove(d);
-                if (d.obj) Destroy((GameObject)d.obj);
+                if (d.obj is GameObject go) { if (go) Destroy(go); }
+                else d.obj.destroyed = true;
             }
         }
 
