@@ -101,7 +101,7 @@ public class ScoreScreen : MonoBehaviour
             }
             else
             {
-                _t += Time.deltaTime;
+                _t = Mathf.Min(_t + Time.deltaTime, 1f);
             }
 
             _score = Mathf.CeilToInt(_targetScore * _t);

@@ -259,6 +259,7 @@ namespace UnityEngine
     {
         public static float Abs(float f) => Math.Abs(f);
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
+        public static float Min(float a, float b) => Math.Min(a, b);
     }
 
     public static class Random
