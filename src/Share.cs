@@ -16,6 +16,7 @@ public class Share : MonoBehaviour
         screenTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         screenTexture.Apply();
         SharePicture(screenTexture.EncodeToPNG());
+        Destroy(screenTexture);
     }
 
     public void SharePicture(byte[] picture)
