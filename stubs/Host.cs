@@ -65,7 +65,7 @@ namespace UnityEngine
             foreach (var d in destroys.Where(d => d.due <= clock).ToList())
             {
                 destroys.Remove(d);
-                if (d.obj is GameObject go) { if (go) Destroy(go); }
+                if (d.obj is GameObject go && go) Destroy(go);
                 else d.obj.destroyed = true;
             }
         }
